@@ -64,6 +64,14 @@ public class Obstacles : MonoBehaviour
 
 
         }
+        // A checkpoint stores its position as the respawn point that "continue" reloads at.
+        if (col.gameObject.tag == "checkpoint")
+        {
+            GameDesign.isCheckPointCollected = true;
+            GameDesign.CheckPointsx = col.transform.position.x;
+            GameDesign.CheckPointsy = col.transform.position.y;
+            GameDesign.CheckPoints = col.transform.position.z;
+        }
 
 
 
