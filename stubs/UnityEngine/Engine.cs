@@ -86,7 +86,7 @@ namespace UnityEngine
     {
         internal bool started;
 
-        public void Invoke(string methodName, float time) { Engine.Schedule(this, time, Call(methodName)); }
+        public void Invoke(string methodName, float time) { Engine.Schedule(time, Call(methodName)); }
 
         IEnumerator Call(string methodName)
         {
@@ -94,7 +94,7 @@ namespace UnityEngine
             yield break;
         }
 
-        public void StartCoroutine(IEnumerator routine) { Engine.Resume(this, routine); }
+        public void StartCoroutine(IEnumerator routine) { Engine.Resume(routine); }
 
         public static void print(object message) { Debug.Log(message); }
     }
@@ -190,7 +190,7 @@ namespace UnityEngine
     public static class Engine
     {
         static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
-        static readonly List<KeyValuePair<double, KeyValuePair<MonoBehaviour, IEnumerator>>> routines = new List<KeyValuePair<double, KeyValuePair<MonoBehaviour, IEnumerator>>>();
+        static readonly List<KeyValuePair<double, IEnumerator>> routines = new List<KeyValuePair<double, IEnumerator>>();
         static double now;
         internal static bool building;
         internal static int? pending;
@@ -227,7 +227,7 @@ namespace UnityEngine
             foreach (var r in routines.Where(r => r.Key <= now + 1e-6).ToList())
             {
                 routines.Remove(r);
-                Resume(r.Value.Key, r.Value.Value);
+                Resume(r.Value);
             }
         }
 
@@ -237,13 +237,13 @@ namespace UnityEngine
             foreach (GameObject c in objects.Where(c => c.transform.parent == o.transform && c.activeSelf).ToList()) Enable(c);
         }
 
-        internal static void Schedule(MonoBehaviour owner, float delay, IEnumerator routine)
+        internal static void Schedule(float delay, IEnumerator routine)
         {
-            routines.Add(new KeyValuePair<double, KeyValuePair<MonoBehaviour, IEnumerator>>(now + delay, new KeyValuePair<MonoBehaviour, IEnumerator>(owner, routine)));
+            routines.Add(new KeyValuePair<double, IEnumerator>(now + delay, routine));
         }
 
         /// <summary>Runs a coroutine to its next yield and schedules the rest by scaled time.</summary>
-        internal static void Resume(MonoBehaviour owner, IEnumerator routine)
+        internal static void Resume(IEnumerator routine)
         {
             try
             {
@@ -251,7 +251,7 @@ namespace UnityEngine
             }
             catch (Exception e) { Debug.Log(e); return; }
             WaitForSeconds wait = routine.Current as WaitForSeconds;
-            Schedule(owner, wait == null ? 0 : wait.seconds, routine);
+            Schedule(wait == null ? 0 : wait.seconds, routine);
         }
 
         /// <summary>Calls a script's message by name, private ones included; what it throws is logged.</summary>
