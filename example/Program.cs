@@ -141,9 +141,9 @@ public static class Program
                     Input.touches = words.Skip(1).Select(p => p.Split(',')).Select(p => new Vector2(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture))).ToList();
                     break;
                 case "hit":
-                    GameObject obstacle = Find(words[1]);
-                    if (obstacle.GetComponent<Collider>() != null && obstacle.GetComponent<Collider>().enabled)
-                        Find("Player").SendMessage("OnCollisionEnter", new Collision { gameObject = obstacle });
+                    Collider collider = Find(words[1]).GetComponent<Collider>();
+                    if (collider != null && collider.enabled)
+                        Find("Player").SendMessage("OnCollisionEnter", new Collision { gameObject = collider.gameObject });
                     else Console.WriteLine(words[1] + " has no enabled collider");
                     break;
                 case "enter": Find("Player").SendMessage("OnTriggerEnter", Find(words[1]).GetComponent<Collider>()); break;

@@ -104,7 +104,7 @@ namespace UnityEngine
         public Vector3 position;
         public Quaternion rotation = Quaternion.identity;
         Transform parentTransform;
-        readonly List<Transform> children = new List<Transform>();
+        internal readonly List<Transform> children = new List<Transform>();
 
         public Quaternion localRotation { get { return rotation; } set { rotation = value; } }
 
@@ -234,7 +234,7 @@ namespace UnityEngine
         internal static void Enable(GameObject o)
         {
             foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>().Where(b => b.enabled).ToList()) Send(b, "OnEnable", null);
-            foreach (GameObject c in objects.Where(c => c.transform.parent == o.transform && c.activeSelf).ToList()) Enable(c);
+            foreach (Transform c in o.transform.children.Where(c => c.gameObject.activeSelf).ToList()) Enable(c.gameObject);
         }
 
         internal static void Schedule(float delay, IEnumerator routine)
