@@ -275,7 +275,7 @@ public class MenuUserInterface : MonoBehaviour {
                     MenuPanel.SetActive(true); videobtnad.SetActive(true);
                     ExitPanel.SetActive(false);
                 }
-                if (MenuPanel.activeSelf)
+                else if (MenuPanel.activeSelf)
                 {
                     MenuPanel.SetActive(false);
                     videobtnad.SetActive(false);

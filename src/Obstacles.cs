@@ -86,7 +86,7 @@ public class Obstacles : MonoBehaviour
     void OnCollisionEnter(Collision col)
     {
 
-        if (col.gameObject.tag == "obstacle" && !isgameComplete)
+        if (col.gameObject.tag == "obstacle" && !isgameComplete && !isgameOver)
         {
             isgameOver = true;
             isgameOverme = true;
@@ -108,16 +108,18 @@ public class Obstacles : MonoBehaviour
             }
           
 
-                // Stops the obstacle's animation; a missing component is ignored.
+                // Stops the obstacle's animation, or its parent's where it has none; a missing component is ignored.
                 try
                 {
                     col.gameObject.GetComponent<Animator>().enabled = false;
-                    try {
-                        col.gameObject.GetComponentInParent<Animator>().enabled = false;
-                    }
-                    catch(MissingComponentException) { }
                 }
                 catch(MissingComponentException) { }
+                catch(System.NullReferenceException) { }
+                try {
+                    col.gameObject.GetComponentInParent<Animator>().enabled = false;
+                }
+                catch(MissingComponentException) { }
+                catch(System.NullReferenceException) { }
 
             
 
