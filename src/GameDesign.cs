@@ -242,7 +242,7 @@ public class GameDesign : MonoBehaviour {
             
             // Re-arms the fail-ad flag that levelFail clears after one ad, so the next failure
             // shows an ad again.
-            Obstacles.isaddsd = true;
+            Obstacles.isFailAdAllowed = true;
             loading.SetActive(true);
             // Reload is delayed 5 s; the checkpoint flag stays set so the reload respawns at the
             // checkpoint.

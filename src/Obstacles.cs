@@ -17,7 +17,7 @@ public class Obstacles : MonoBehaviour
     private Texture texture;
     public GameObject Scripts;
     public static bool isgameOver = false, isgameComplete = false, isgameOverme = false, isgameCompleteme = false;
-    public static bool isaddsd = true;
+    public static bool isFailAdAllowed = true;
     public List<GameObject> RigidHurdle;
     
 
@@ -135,13 +135,13 @@ public class Obstacles : MonoBehaviour
         Scripts.GetComponent<GameDesign>().HUD.SetActive(false);
         Scripts.GetComponent<GameDesign>().GameFailPanel.SetActive(true);
         Debug.Log("xxx");
-        // Shows the fail ad only once until "continue" sets isaddsd again.
-        if (isaddsd)
+        // Shows the fail ad only once until "continue" sets isFailAdAllowed again.
+        if (isFailAdAllowed)
         {
             AdsManager.Instance.ShowHeyzappAmobStartapp();
             
         }
-        isaddsd = false;
+        isFailAdAllowed = false;
 
        
     }

@@ -12,7 +12,7 @@ public abstract class Play
     {
         PlayerPrefs.DeleteAll();
         GameDesign.isnext = GameDesign.isCheckPointCollected = false;
-        Obstacles.isaddsd = Application.isPlaying = true;
+        Obstacles.isFailAdAllowed = Application.isPlaying = true;
         MenuUserInterface.Level = MenuUserInterface.CarSelected = 1;
         MenuUserInterface.Currentlives = 2;
         Time.timeScale = 1;
