@@ -26,7 +26,7 @@ public class GameDesign : MonoBehaviour {
     public Text[] lives;
     public GameObject Player;
     public static bool isCheckPointCollected;
-    public static float CheckPoints, CheckPointsy, CheckPointsx, CheckPointsss;
+    public static float CheckPointsz, CheckPointsy, CheckPointsx, CheckPointsss;
     public Vector3 gg;
     static GameDesign instance = null;
 
@@ -133,12 +133,12 @@ public class GameDesign : MonoBehaviour {
         
         // The static z, y and x fields are stored in that order as the respawn point, so a
         // continue reload starts at the last checkpoint.
-        if (isCheckPointCollected) { Player.transform.position = new Vector3(CheckPointsx, CheckPointsy, CheckPoints); print(Player.name);
+        if (isCheckPointCollected) { Player.transform.position = new Vector3(CheckPointsx, CheckPointsy, CheckPointsz); print(Player.name);
            }
         else
         { }
         #endregion
-        print("" +CheckPoints);
+        print("" +CheckPointsz);
     }
 
 

@@ -70,7 +70,7 @@ public class Obstacles : MonoBehaviour
             GameDesign.isCheckPointCollected = true;
             GameDesign.CheckPointsx = col.transform.position.x;
             GameDesign.CheckPointsy = col.transform.position.y;
-            GameDesign.CheckPoints = col.transform.position.z;
+            GameDesign.CheckPointsz = col.transform.position.z;
         }
 
 
