@@ -65,7 +65,7 @@ public class TouchCamera : MonoBehaviour {
                 // The 2D cross product over both lengths is the sine of the angle between the
                 // finger vectors. It is clamped to asin's domain, then turned to degrees by
                 // dividing by pi/180.
-                transform.localRotation *= Quaternion.Euler(new Vector3(0, 0, Mathf.Asin(Mathf.Clamp((oldTouchVector.y * newTouchVector.x - oldTouchVector.x * newTouchVector.y) / oldTouchDistance / newTouchDistance, -1f, 1f)) / 0.0174532925f));
+                transform.localRotation *= Quaternion.Euler(new Vector3(0, 0, Mathf.Asin(Mathf.Clamp((oldTouchVector.y * newTouchVector.x - oldTouchVector.x * newTouchVector.y) / oldTouchDistance / newTouchDistance, -1f, 1f)) / Mathf.Deg2Rad));
                 // Spreading the fingers to twice the distance halves the size, a 2x zoom in.
                 GetComponent<Camera>().orthographicSize *= oldTouchDistance / newTouchDistance;
 
